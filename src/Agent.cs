@@ -38,7 +38,8 @@ namespace NetLaunch
         
         public bool addApp(string name, string path, string args, bool up)
         {
-            return false;
+            lvApps.Items.Add(new ListViewItem(new string[] { name, path, args, up ? "Up" : "Down" }));
+            return true;
         }
        
         protected override void Dispose(bool disposing)
@@ -76,6 +77,7 @@ namespace NetLaunch
             this.lvApps.Size = new System.Drawing.Size(298, 162);
             this.lvApps.TabIndex = 0;
             this.lvApps.UseCompatibleStateImageBehavior = false;
+            this.lvApps.View = System.Windows.Forms.View.Details;
             this.AppName.Text = "Name";
             this.appPath.Text = "Path";
             this.appArgs.Text = "command Line aeguments";
