@@ -93,6 +93,7 @@ namespace NetLaunch
 
             n.InnerText = value;
 
+            Directory.CreateDirectory(appdata);
             xmlDoc.Save(xmlfile);
         }
 
@@ -127,6 +128,7 @@ namespace NetLaunch
 
             n.InnerText = value ?"true":"false";
 
+            Directory.CreateDirectory(appdata);
             xmlDoc.Save(xmlfile);
         }
 
@@ -161,6 +163,7 @@ namespace NetLaunch
 
             n.InnerText = Convert.ToString(value);
 
+            Directory.CreateDirectory(appdata);
             xmlDoc.Save(xmlfile);
         }
 

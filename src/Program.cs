@@ -67,7 +67,7 @@ namespace NetLaunch
                 {
                     case "-u":
                         {
-                            i++;
+                            if (++i == args.Length) goto default;
                             string app = args[i];
                             string argss = "";
                             if (i + 1 < args.Length && args[i+1].StartsWith("["))
@@ -76,7 +76,7 @@ namespace NetLaunch
                                 {
                                     i++;
                                     argss += args[i] + " ";
-                                } while (!args[i].EndsWith("]"));
+                                } while (!args[i].EndsWith("]") && i + 1 < args.Length);
 
                                 argss = argss.Trim();
                                 argss = argss.Trim('[');
@@ -90,7 +90,7 @@ namespace NetLaunch
                         }
                     case "-d":
                         {
-                            i++;
+                            if (++i == args.Length) goto default;
                             string app = args[i];
                             string argss = "";
 
@@ -100,7 +100,7 @@ namespace NetLaunch
                                 {
                                     i++;
                                     argss += args[i] + " ";
-                                } while (!args[i].EndsWith("]"));
+                                } while (!args[i].EndsWith("]") && i + 1 < args.Length);
 
                                 argss = argss.Trim();
                                 argss = argss.Trim('[');
@@ -113,7 +113,7 @@ namespace NetLaunch
                         }
                     case "-mode":
                         {
-                            i++;
+                            if (++i == args.Length) goto default;
                             Testing.mode = int.Parse(args[i]);
                             break;
                         }

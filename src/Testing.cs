@@ -16,7 +16,7 @@ namespace NetLaunch
                 
                 if (status)
                 {
-                    Process.Start(path, args);
+                    Process.Start(path, args)?.Dispose();
                 }
             }
             else 
@@ -41,7 +41,7 @@ namespace NetLaunch
 
                 if (!status)
                 {
-                    Process.Start(path, args);
+                    Process.Start(path, args)?.Dispose();
                 }
             }
             else

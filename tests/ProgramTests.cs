@@ -86,10 +86,17 @@ namespace NetLaunch.Tests
             Assert.Throws<NotSupportedException>(() => Run("-mode", "1", "-u", "/usr/bin/true"));
 
             string settings = Path.Combine(temp, "xdg", "Briteto", "NetLaunch");
-            Directory.CreateDirectory(settings);
-            File.WriteAllText(Path.Combine(settings, "Settings.xml"), "<Settings><intValue name=\"defaultMode\">1</intValue></Settings>");
+            if (Directory.Exists(settings))
+            {
+                Directory.Delete(settings, true);
+            }
             try
             {
+                Prefs.loadprefs();
+                Prefs.SetInt("defaultMode", 1);
+                Assert.Throws<NotSupportedException>(() => Run("-u", "/usr/bin/true"));
+
+                File.WriteAllText(Path.Combine(settings, "Settings.xml"), "<Settings><intValue name=\"defaultMode\">1</intValue></Settings>");
                 Assert.Throws<NotSupportedException>(() => Run("-u", "/usr/bin/true"));
             }
             finally
