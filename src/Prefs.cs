@@ -171,7 +171,7 @@ namespace NetLaunch
         /// Used to filter network interfaces to things other than virtual adaptors
         /// </summary>
         /// <param name="adaptor">the NetworkInterface to look at</param>
-        internal static bool IsBlacklisted(System.Net.NetworkInformation.NetworkInterface adaptor)
+        internal static bool IsPhysicalAdaptor(System.Net.NetworkInformation.NetworkInterface adaptor)
         {
             string hwid = adaptor.GetPhysicalAddress().ToString();
 

@@ -63,7 +63,7 @@ namespace NetLaunch
             {
                 Console.WriteLine("Interface: " + face.Name + " - " + face.GetPhysicalAddress().ToString() +" - "+face.OperationalStatus);
 
-                if (Prefs.IsBlacklisted(face) && face.OperationalStatus == OperationalStatus.Up)
+                if (Prefs.IsPhysicalAdaptor(face) && face.OperationalStatus == OperationalStatus.Up)
                 {
                     return true;
                 }

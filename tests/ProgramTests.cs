@@ -77,7 +77,7 @@ namespace NetLaunch.Tests
         [InlineData("Bluetooth Network", "001122334455", false)]
         public void OnlyPhysicalAdaptersCount(string name, string hwid, bool counts)
         {
-            Assert.Equal(counts, Prefs.IsBlacklisted(new Adapter(name, hwid)));
+            Assert.Equal(counts, Prefs.IsPhysicalAdaptor(new Adapter(name, hwid)));
         }
 
         [Fact]
