@@ -12,9 +12,7 @@ namespace NetLaunch
             if (mode == 0)
             {//regular connection detection
 
-                bool status =CheckInterfaces();
-                
-                if (status)
+                if (CheckInterfaces())
                 {
                     Process.Start(path, args)?.Dispose();
                 }
@@ -35,11 +33,7 @@ namespace NetLaunch
             if (mode == 0)
             {//regular connection detection
 
-                bool status = CheckInterfaces();
-
-
-
-                if (!status)
+                if (!CheckInterfaces())
                 {
                     Process.Start(path, args)?.Dispose();
                 }
